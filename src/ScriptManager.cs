@@ -40,35 +40,34 @@ public class ScriptManager {
                 // A repeated Output value appends to the existing slot: "A:hi" followed by a
                 // second node with Character "B" and text "yo" becomes "A:hi|B:yo".
                 if( ScriptManager.scriptContainer.ContainsKey(scriptList.ChildNodes[i].Attributes["Output"].Value) ) {
-                    // If a language is missing from the first node of this slot, the indexer read
-                    // here throws KeyNotFoundException and ends the whole load.
+                    // A language the slot lacks so far starts with this node, with no "|".
                     for( int j = 0; j < scriptList.ChildNodes[i].ChildNodes.Count; j ++ ) {
                         if( scriptList.ChildNodes[i].ChildNodes[j].Name == "s_kr" )
-                            ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.Korean] = string.Format("{0}|{1}:{2}", ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.Korean],
+                            ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.Korean] = string.Format("{0}{1}:{2}", ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value].TryGetValue(SystemLanguage.Korean, out string earlier) ? earlier + "|" : "",
                                                                                                                                                              scriptList.ChildNodes[i].Attributes["Character"].Value,
                                                                                                                                                              scriptList.ChildNodes[i].ChildNodes[j].InnerText);
                         else if( scriptList.ChildNodes[i].ChildNodes[j].Name == "s_en" )
-                            ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.English] = string.Format("{0}|{1}:{2}", ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.English],
+                            ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.English] = string.Format("{0}{1}:{2}", ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value].TryGetValue(SystemLanguage.English, out string earlier) ? earlier + "|" : "",
                                                                                                                                                              scriptList.ChildNodes[i].Attributes["Character"].Value,
                                                                                                                                                              scriptList.ChildNodes[i].ChildNodes[j].InnerText);
                         else if( scriptList.ChildNodes[i].ChildNodes[j].Name == "s_ja" )
-                            ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.Japanese] = string.Format("{0}|{1}:{2}", ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.Japanese],
+                            ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.Japanese] = string.Format("{0}{1}:{2}", ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value].TryGetValue(SystemLanguage.Japanese, out string earlier) ? earlier + "|" : "",
                                                                                                                                                              scriptList.ChildNodes[i].Attributes["Character"].Value,
                                                                                                                                                              scriptList.ChildNodes[i].ChildNodes[j].InnerText); 
                         else if( scriptList.ChildNodes[i].ChildNodes[j].Name == "s_de" )
-                            ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.German] = string.Format("{0}|{1}:{2}", ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.German],
+                            ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.German] = string.Format("{0}{1}:{2}", ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value].TryGetValue(SystemLanguage.German, out string earlier) ? earlier + "|" : "",
                                                                                                                                                              scriptList.ChildNodes[i].Attributes["Character"].Value,
                                                                                                                                                              scriptList.ChildNodes[i].ChildNodes[j].InnerText);
                         else if( scriptList.ChildNodes[i].ChildNodes[j].Name == "s_fr" )
-                            ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.French] = string.Format("{0}|{1}:{2}", ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.French],
+                            ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.French] = string.Format("{0}{1}:{2}", ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value].TryGetValue(SystemLanguage.French, out string earlier) ? earlier + "|" : "",
                                                                                                                                                              scriptList.ChildNodes[i].Attributes["Character"].Value,
                                                                                                                                                              scriptList.ChildNodes[i].ChildNodes[j].InnerText);
                         else if( scriptList.ChildNodes[i].ChildNodes[j].Name == "s_es" )
-                            ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.Spanish] = string.Format("{0}|{1}:{2}", ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.Spanish],
+                            ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.Spanish] = string.Format("{0}{1}:{2}", ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value].TryGetValue(SystemLanguage.Spanish, out string earlier) ? earlier + "|" : "",
                                                                                                                                                              scriptList.ChildNodes[i].Attributes["Character"].Value,
                                                                                                                                                              scriptList.ChildNodes[i].ChildNodes[j].InnerText);
                         else if( scriptList.ChildNodes[i].ChildNodes[j].Name == "s_ru" )
-                            ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.Russian] = string.Format("{0}|{1}:{2}", ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.Russian],
+                            ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value][SystemLanguage.Russian] = string.Format("{0}{1}:{2}", ScriptManager.scriptContainer[scriptList.ChildNodes[i].Attributes["Output"].Value].TryGetValue(SystemLanguage.Russian, out string earlier) ? earlier + "|" : "",
                                                                                                                                                              scriptList.ChildNodes[i].Attributes["Character"].Value,
                                                                                                                                                              scriptList.ChildNodes[i].ChildNodes[j].InnerText);
                     }

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using DG.Tweening;
 using UnityEngine;
 using Xunit;
@@ -16,6 +18,25 @@ public class JobTests
         Assert.Equal("A:hi|B:yo", intro[SystemLanguage.English]);
         Assert.Equal("A:안녕|B:그래", intro[SystemLanguage.Korean]);
         Assert.Equal("A:привет|B:ага", intro[SystemLanguage.Russian]);
+
+        // A later line of an Output may bring a language its first line lacked.
+        string script = Path.Combine(AppContext.BaseDirectory, "Resources", "script.xml");
+        string shipped = File.ReadAllText(script);
+        try
+        {
+            File.WriteAllText(script, "<data><line Output=\"a\" Character=\"A\"><s_en>hi</s_en></line>"
+                + "<line Output=\"a\" Character=\"B\"><s_en>yo</s_en><s_kr>그래</s_kr></line>"
+                + "<line Output=\"b\" Character=\"C\"><s_en>bye</s_en></line></data>");
+            ScriptManager.scriptContainer.Clear();
+            ScriptManager.LoadScript();
+        }
+        finally
+        {
+            File.WriteAllText(script, shipped);
+        }
+        Assert.Equal("A:hi|B:yo", ScriptManager.scriptContainer["a"][SystemLanguage.English]);
+        Assert.Equal("B:그래", ScriptManager.scriptContainer["a"][SystemLanguage.Korean]);
+        Assert.Equal("C:bye", ScriptManager.scriptContainer["b"][SystemLanguage.English]);
     }
 
     [Fact]
