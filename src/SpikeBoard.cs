@@ -12,7 +12,7 @@ public class SpikeBoard : Spike
         obj.GetComponent<Collider2D>().enabled = false;
         for(int a = 0; a < particle.childCount; a++)
         {
-            if(a == particle.childCount - 1)
+            if(a != particle.childCount - 1)
             {
                 particle.GetChild(a).DOLocalRotate(new Vector3(0, 0, Random.Range(-180f, 180f)), 0.5f);
                 particle.GetChild(a).GetComponent<SpriteRenderer>().DOFade(0.0f, 0.5f);
@@ -24,7 +24,8 @@ public class SpikeBoard : Spike
             {
                 particle.GetChild(a).DOLocalRotate(new Vector3(0, 0, Random.Range(-180f, 180f)), 0.5f);
                 particle.GetChild(a).GetComponent<SpriteRenderer>().DOFade(0.0f, 0.5f);
-                // All tweens last 0.5s, so this completion hides the group as the pieces finish.
+                // All tweens last 0.5s, so the last piece's completion hides the group as the
+                // pieces finish.
                 particle.GetChild(a).DOLocalMove(particle.GetChild(a).localPosition + (particle.GetChild(a).localPosition * Random.Range(0f, 3f)), 0.5f).OnComplete(() =>
                 {
                     particle.gameObject.SetActive(false);
