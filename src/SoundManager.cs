@@ -90,7 +90,7 @@ public class SoundManager : Singleton<SoundManager>
     // 전체 on/off
     public void SetSFXOnOff (bool value)
     {
-        PlayerPrefs.SetInt("SFX", (value == true) ? 1 : 0);
+        PlayerPrefs.SetInt("SFX", value ? 1 : 0);
 
         // Only players already created are muted here; later players read the saved PlayerPrefs
         // value when created.
@@ -127,7 +127,7 @@ public class SoundManager : Singleton<SoundManager>
             player.volume = sfxVolume;
 
             // Mute
-            player.mute = ((PlayerPrefs.GetInt("SFX") == 1 ? true : false) == false) ? true : false;
+            player.mute = PlayerPrefs.GetInt("SFX") != 1;
 
             // 실행
             player.loop = isLoop;
@@ -193,7 +193,7 @@ public class SoundManager : Singleton<SoundManager>
     // 전체 on/off
     public void SetBGMOnOff (bool value)
     {
-        PlayerPrefs.SetInt("BGM", (value == true) ? 1 : 0);
+        PlayerPrefs.SetInt("BGM", value ? 1 : 0);
 
         Dictionary<string, AudioSource>.Enumerator iter = bgmPlayerContainer.GetEnumerator ();
         while (iter.MoveNext ())
@@ -229,7 +229,7 @@ public class SoundManager : Singleton<SoundManager>
             player.loop = isLoop;
             player.volume = bgmVolume;
             // Muted unless the saved BGM value is exactly 1.
-            player.mute = ((PlayerPrefs.GetInt("BGM") == 1 ? true : false) == false) ? true : false;
+            player.mute = PlayerPrefs.GetInt("BGM") != 1;
 
             player.clip = bgmContainer[key];
             player.Play();
